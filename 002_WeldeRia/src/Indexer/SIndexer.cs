@@ -1,0 +1,166 @@
+using WeldeRia.store;
+using WeldeRia.Analy;
+using WeldeRia.Dictionary;
+using WeldeRia.UnitStream;
+
+namespace WeldeRia.Indexer {
+    /// <summary>
+    /// Builds the sentence index from a unit stream, and can first split a mixed file into an
+    /// English part and a Korean part.
+    /// </summary>
+    public class SIndexer {
+        const int IREADSIZE = 9000000;
+        UnitI   _unit;
+        WIndexer _windex;
+        public SIndexer() {
+        }
+
+        public void Make() {
+            iParser iP = new iParser();
+            iCounter iC = new iCounter();
+            if(_unit != null) {
+                byte[] gTemp = new byte[IREADSIZE];
+                gTemp = _unit.ReadByte(IREADSIZE);
+                    // Reads in 9,000,000-byte chunks until a read returns an empty array; pflush
+                    // then hands any leftover partial input to the parser before the sentences are
+                    // taken.
+                    while(gTemp.Length > 0) {
+                        iP.parse(gTemp);
+                        gTemp = _unit.ReadByte(IREADSIZE);
+                   }
+                   iP.pflush();
+                   GSentence gSen = iP.GetSen();
+                    _windex = new WIndexer(_unit);
+                    iC.Counting(gSen, _windex);
+            }
+        }
+
+        /// <summary>
+        /// Renames the input to name.org, then writes the English bytes to name and the Korean
+        /// bytes to name.kor. Each line that holds an ASCII letter ends with a newline in both
+        /// files, so line N of one file matches line N of the other.
+        /// </summary>
+        public void SeparateMake(string filename) {
+            string gOnFile = filename+".org";
+            string gTrFile = filename+".kor";
+            bool gDile2 = false;
+            bool gDileFn = false;
+            QBlock gQkdata = new QBlock(90000);
+            QBlock gQendata = new QBlock(80000);
+            byte[] gbuf;
+            byte[] gWtmp = new byte[1];
+            byte[] gDileT = new byte[2];
+            if(System.IO.File.Exists(filename)) {
+                // If the file is missing, no rename happens and the Open on name.org below works
+                // only if name.org already exists.
+                System.IO.File.Move(filename, gOnFile);
+            }
+            FSUnit fsOri = new FSUnit();
+            
+            FSUnit fsTr = new FSUnit();
+            FSUnit fsOr = new FSUnit();
+            bool binitEn = false;;
+            fsTr.Create(gTrFile);
+            fsOr.Create(filename);
+            fsOri.Open(gOnFile);
+            gbuf = fsOri.ReadByte(40000);
+            int gLenCnt = 1;
+            while(gbuf.Length > 0) {
+               for(int i=0;i < gbuf.Length;i++) {
+                // A newline resets the per-line state. It is copied only when the line has started
+                // its English part, so lines without letters are dropped from both outputs.
+                if(gbuf[i] == 10) {
+                    if(binitEn) {
+                        gWtmp[0] = 10;
+                        gLenCnt++;
+                        fsTr.WriteByte(gWtmp);
+                        fsOr.WriteByte(gWtmp);
+                    }
+                    binitEn = false;
+                    gDile2 = false;
+                    gDileFn = false;
+                }
+                else if(gDile2 == false && gbuf[i] >= 161 && gbuf[i] <= 254) { 
+                    if(gDileFn == false && gbuf[i] >=176 && gbuf[i] <= 200) {   
+                          gDileT[0] = gbuf[i];
+                          gDileFn = true;
+                    } 
+                    else if(gDileFn == true) {
+                        if(binitEn == true) {
+                          gDileT[1] = gbuf[i];
+                          fsTr.WriteByte(gDileT);
+                        }
+                        gDile2 = true;
+                    }
+                    else {
+                        gDileFn = false;
+                    }
+                }   
+                else if( gDile2 == true && gbuf[i] != 13) {
+                    if(binitEn != false) {
+                        gWtmp[0] = gbuf[i];
+                        fsTr.WriteByte(gWtmp);
+                    }
+                }
+                else if( gbuf[i] != 13 && gDile2 == false ) {
+                   // English output starts at the first ASCII letter; before it, non-letter bytes
+                   // are skipped, and after it every byte is kept except CR.
+                   if((gbuf[i] > 64 && gbuf[i] < 91) || (gbuf[i] > 96 && gbuf[i]< 123)) {
+                        gWtmp[0] = gbuf[i];
+                        fsOr.WriteByte(gWtmp);
+                        binitEn = true;
+                   }
+                   else if(binitEn == true) {
+                        gWtmp[0] = gbuf[i];
+                        fsOr.WriteByte(gWtmp);
+                   }
+                }
+               }
+               gbuf = fsOri.ReadByte(40000);
+            }
+            fsOr.Close();
+            fsTr.Close();
+            fsOri.Close();
+        }
+
+        /// <summary>
+        /// With kor set, the input is split first, so the index is built on the English-only file
+        /// that keeps the original name.
+        /// </summary>
+        public void Make(bool kor, string filename) {
+            if(kor == true) {
+                SeparateMake(filename);
+            }
+            CreateUnit(filename);    
+            Make();
+        }
+
+        public void CreateUnit(string filename) {
+            // An existing unit is kept, so with the constructor given a unit the filename is
+            // ignored.
+            if(_unit == null) {
+                FSUnit nfsu = new FSUnit();
+                nfsu.Open(filename);
+                CatUnit(nfsu);
+            }
+        }
+
+        public void Close() {
+            if(_unit != null) _unit.Close();
+        }
+
+        public RIndexer NewRIndex(string filename) {
+            UnitI newU = _unit.NewOpen(filename);
+            RIndexer nR = new RIndexer(newU);
+            return nR; 
+        }
+
+        public SIndexer(UnitI tunit) {
+            CatUnit(tunit);
+        }
+
+        public void CatUnit(UnitI tunit) {
+            _unit = tunit;
+        }
+    }
+}
