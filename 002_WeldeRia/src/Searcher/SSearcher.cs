@@ -1,6 +1,7 @@
 using WeldeRia.store;
 using WeldeRia.Indexer;
 using WeldeRia.Analy;
+using WeldeRia.Dictionary;
 
 namespace WeldeRia.Searcher
 {

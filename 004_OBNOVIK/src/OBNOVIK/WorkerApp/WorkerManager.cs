@@ -1,4 +1,3 @@
-using SELRALIX.SelralixSearchLibrary;
 using SELRALIX.MainForm;
 using System.ComponentModel;
 using System.Windows.Forms;

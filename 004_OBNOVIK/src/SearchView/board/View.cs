@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using AppInterface;
 
 using OBNOVIK.WorkerApp;
 using AppManager;
