@@ -59,6 +59,7 @@ namespace WeldeRia.Analy
                 // indexes are filled in.
                 windex.AddSen(gsen);
             }
+            gsen.RClose();
             windex.AddInx(_gterm);
             for(ulong i = 0; i <27; i++)
             {

@@ -78,6 +78,8 @@ namespace WeldeRia.Indexer
                 }
             }
             index.Close();
+            // The sentences were all written before the terms, so the .sen unit is done too.
+            this._unit.Close();
         }
 
         public void CalcBothMem(byte[] sen)

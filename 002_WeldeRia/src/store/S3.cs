@@ -103,17 +103,17 @@ namespace WeldeRia.store
         }
         
         /// <summary>
-        /// Chooses where the scan starts. Example: page 75 with _maxp 90 gives _run 30, resumes
-        /// from _point[0], the position after page 30, and _run becomes 31.
+        /// Chooses where the scan starts. Example: page 75 with _maxp 90 gives _run 60, resumes
+        /// from _point[1], the position after page 60, and _run becomes 61.
         /// </summary>
         public void BeginCmd(int page)
         {
             int point;
 
-            if(page < _maxp && page > PTERM)
+            if(page <= _maxp && page > PTERM)
             {
-                // Rounds down to a multiple of PTERM and steps back one more term.
-                _run = (page / PTERM)*PTERM - PTERM;
+                // The last checkpoint before the page: page - 1 rounded down to a multiple of PTERM.
+                _run = ((page - 1) / PTERM)*PTERM;
                 point =_point[_run/PTERM-1];
                 _run ++;
             }
