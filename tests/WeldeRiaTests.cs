@@ -190,3 +190,48 @@ public class SearchTests : IClassFixture<SearchData>
         search.Close();
     }
 }
+
+public class PersonalDictionaryTests
+{
+    static string NewDictionary(params string[] texts)
+    {
+        string file = Path.Combine(TestDir.Make(), "my.dic");
+        Selralix dic = new Selralix();
+        foreach (string text in texts)
+        {
+            dic.MyAdd(file, text);
+        }
+        return file;
+    }
+
+    [Fact]
+    public void GetMyShowListsAHundredAtATime()
+    {
+        string[] texts = Enumerable.Range(0, 150).Select(i => new string('x', i % 7 + 1) + i).ToArray();
+        string file = NewDictionary(texts);
+        Selralix dic = new Selralix();
+        Assert.Equal(texts.Take(100), dic.GetMyShow(file, true));
+        Assert.Equal(texts.Skip(100), dic.GetMyShow(file));
+        Assert.Null(dic.GetMyShow(file));
+    }
+
+    [Fact]
+    public void MyDelMarksTheFirstByteOfTheRecordItFinds()
+    {
+        string file = NewDictionary("apple pie", "go", "banana split", "cherry", "apple tart");
+        Selralix dic = new Selralix();
+        dic.MyDel(file, "cherry");
+        dic.MyDel(file, "apple tart");
+        Assert.Equal(new[] { "apple pie", "go", "banana split", "\0herry", "\0pple tart" }, dic.GetMyShow(file, true));
+    }
+
+    [Fact]
+    public void MySearchFindsTheLiveRecordsHoldingTheQuery()
+    {
+        string file = NewDictionary("apple pie", "go", "pineapple", "apple tart", "grape");
+        Selralix dic = new Selralix();
+        dic.MyDel(file, "apple tart");
+        dic.MySearch(file, "apple");
+        Assert.Equal(new[] { "apple pie", "pineapple" }, dic.GetMyData());
+    }
+}

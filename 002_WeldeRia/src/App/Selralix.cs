@@ -359,7 +359,7 @@ namespace WeldeRia.App {
             int len = -1;
             int nt;
             
-            int p =0;
+            int p =0, q = 0;
             int point = 0;
             bool myB = false;
             bool myR = false;
@@ -386,9 +386,9 @@ namespace WeldeRia.App {
                                 break;
                             }
                         }
-                        // point tracks the file offset of the current record's text; it moves past
-                        // the header here and past the text once it is consumed.
-                        point = point + len;
+                        // point stands at the current record's text: it moves past the header when
+                        // the header is read, and past the whole text, q bytes, once it is used.
+                        point = point + q;
                         nt = len;
                         len = 0;
                     }
@@ -402,7 +402,7 @@ namespace WeldeRia.App {
                                 break;
                             }
                             else {
-                                point = point + mystr.Length;
+                                point = point + q;
                             }
                         }
                         tbyte= _mfu.ReadByte(MYREADSIZE);
@@ -446,6 +446,7 @@ namespace WeldeRia.App {
                         gBad = true;
                         break;
                     }
+                    q = len;
                     myB = false;
                     // Only records as long as the query are copied for comparison; others are
                     // skipped by length alone.
@@ -467,10 +468,9 @@ namespace WeldeRia.App {
                             if(ExactCmp(mystr, gDataT) == true) {
                                 myR = true;
                                 break;
-                            } else {
-                                point = point + len;
                             }
                         }
+                        point = point + len;
                         nt = nt + len;
                         len = 0;
                     }
