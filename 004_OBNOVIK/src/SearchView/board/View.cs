@@ -311,7 +311,6 @@ namespace SearchView.board
             tView.Select(start, len);
             tView.SelectionColor = Color.Violet;
             tView.SelectionFont = myFont;
-            myFont.Dispose();
 
         }
 
