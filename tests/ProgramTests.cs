@@ -114,6 +114,11 @@ public class ProgramTests
     {
         Find<TextBox>(window, "txtBoxKeyword").Text = keyword;
         Find<Button>(window, "btnSearch").PerformClick();
+        WaitForLabel(window, label);
+    }
+
+    static void WaitForLabel(MainForm window, string label)
+    {
         WaitFor(() => Label(window) == label);
         Assert.Equal(label, Label(window));
     }
@@ -264,8 +269,7 @@ public class ProgramTests
             LinkLabel two = Find<Control>(window, "m_BoardPage").Controls[0].Controls.OfType<LinkLabel>().Single();
             Assert.Equal("2", two.Text);
             Raise(two, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(two.Links[0]));
-            WaitFor(() => Label(window) == "125   2/2      the");
-            Assert.Equal("125   2/2      the", Label(window));
+            WaitForLabel(window, "125   2/2      the");
             Assert.NotEqual("", Boxes(window)[24]);
             Assert.Equal("", Boxes(window)[25]);
         });
