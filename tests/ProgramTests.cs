@@ -162,6 +162,9 @@ public class ProgramTests
     {
         InWindow(window =>
         {
+            // Spaces side by side or at either end make no word, and later searches still run.
+            Search(window, "drink  coffee", "3   1/1      drink  coffee");
+            Search(window, " coffee ", "7   1/1      coffee");
             Search(window, "coffee morning", "3   1/1      coffee morning");
             Assert.All(Boxes(window).Take(3), b => Assert.Contains("morning", b.Split('\n')[0]));
             Assert.Equal("", Boxes(window)[3]);
@@ -293,6 +296,14 @@ public class ProgramTests
                 }
             };
             close.Start();
+            Find<Button>(window, "btnSearch").PerformClick();
+            Assert.NotNull(message);
+            Assert.Equal("0  0/0", Label(window));
+
+            // A keyword of only spaces gets the same message.
+            message = null;
+            close.Start();
+            Find<TextBox>(window, "txtBoxKeyword").Text = "   ";
             Find<Button>(window, "btnSearch").PerformClick();
             Assert.NotNull(message);
             Assert.Equal("0  0/0", Label(window));

@@ -48,8 +48,8 @@ namespace WeldeRia.Analy
             _query = query;
             if(query.IndexOf(' ') > -1)
             {
-                // Consecutive spaces yield empty words, and an empty word would fail at [0] here.
-                _mquery = query.Split(' ');
+                // Spaces side by side or at either end make no word, so each word has a [0].
+                _mquery = query.Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries);
                 _mult = true;
                 _mgroup = new byte[_mquery.Length];
                 byte[][] mque = new byte[_mquery.Length][];

@@ -38,9 +38,8 @@ namespace OBNOVIK.SearchApp
         private void btnSearch_Click(object sender, EventArgs e)
         {
 
-            // An empty keyword is rejected with a message, but a keyword of only spaces passes
-            // this check.
-            if (txtBoxKeyword.Text == null || txtBoxKeyword.Text == "")
+            // An empty keyword, or one of only spaces, is rejected with a message.
+            if (txtBoxKeyword.Text == null || txtBoxKeyword.Text.Trim() == "")
             {
                 MessageBox.Show("검색어를 작성해 주세요");
                 txtBoxKeyword.Focus();
