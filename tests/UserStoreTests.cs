@@ -48,12 +48,16 @@ public class UserStoreTests
     }
 
     [Fact]
-    public void AddRefusesAnIdThatExists()
+    public void AddRefusesAnIdThatExistsOrLeavesTheUserFolder()
     {
         CUserOperation users = NewUsers();
         Assert.True(users.Add(User("kim", "pw1")));
         Assert.False(users.Add(User("kim", "other")));
         Assert.True(users.Login(User("kim", "pw1")));
+
+        Assert.False(users.Add(User("../kim", "pw1")));
+        Assert.False(File.Exists(Path.Combine(users.getFilename(), "data", "kim")));
+        Assert.False(users.Login(User("../user/kim", "pw1")));
     }
 
     [Fact]

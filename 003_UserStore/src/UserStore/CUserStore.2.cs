@@ -109,7 +109,7 @@ namespace UserStore {
 
 			string sListName = sName + @"\list.info";
 			sName = sName + @"\" + oData.sId;
-			if (System.IO.File.Exists(sName) == true) {
+			if (this.IsFileId(oData.sId) == false || System.IO.File.Exists(sName) == true) {
 				return false;
 			}
 
@@ -132,14 +132,18 @@ namespace UserStore {
 
 		public CUserData GetInfo(string sId) {
 			string sName = this._sFilename + @"\data\user\" + sId;
-			if (System.IO.File.Exists(sName) == false) {
+			if (this.IsFileId(sId) == false || System.IO.File.Exists(sName) == false) {
 				return(null);
 			}
 
-			System.IO.Stream oIoStream = new System.IO.FileStream(sName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-			CUserInfo oRetInfo = this.ReadInfo(oIoStream);
-			oIoStream.Close();
-			return(oRetInfo);
+			using (System.IO.Stream oIoStream = new System.IO.FileStream(sName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) {
+				return(this.ReadInfo(oIoStream));
+			}
+		}
+
+		// An id names one file in the user folder, so it holds no folder separator and is not "..".
+		private bool IsFileId(string sId) {
+			return(sId.IndexOfAny(new char[] { '\\', '/' }) < 0 && sId != "..");
 		}
 
 		override public bool IsLogin() {
@@ -165,6 +169,7 @@ namespace UserStore {
 
 		override public void Logout() {
 			this._bLogin = false;
+			this._userInfo = null;
 		}
 
 		private bool SameHash(string sLeft, string sRight) {
