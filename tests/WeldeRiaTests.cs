@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using WeldeRia.App;
+using WeldeRia.Dictionary;
 using WeldeRia.Indexer;
+using WeldeRia.store;
 using Xunit;
 
 /// <summary>
@@ -39,7 +42,7 @@ public class SearchData
 
     // As a host makes its data: a text file in the default encoding, and SIndexer.Make run in a
     // folder of its own, since Make writes its scratch file in the current folder.
-    static string Make(bool kor, int lines, Func<int, string> line)
+    public static string Make(bool kor, int lines, Func<int, string> line)
     {
         string dir = TestDir.Make();
         string file = Path.Combine(dir, "data");
@@ -97,10 +100,25 @@ public class SearchTests : IClassFixture<SearchData>
         Assert.Equal(Expected(SearchData.Korean, i => i % 3 == 0, 1, 100), Translations(search));
         search.Close();
 
-        search.Search("zebra");
+        // A word not in the data, and a query with no word at all, find nothing.
+        foreach (string query in new[] { "zebra", "", "  " })
+        {
+            search.Search(query);
+            search.GetPageTranslate(1);
+            Assert.Equal(0, search._count);
+            Assert.Empty(Sentences(search));
+            search.Close();
+        }
+    }
+
+    [Fact]
+    public void ASentenceOfAHundredLongWordsIsShownWhole()
+    {
+        string words = string.Join(" ", Enumerable.Repeat("alphabetic", 100));
+        Selralix search = new Selralix(SearchData.Make(false, 1, i => words));
+        search.Search("alphabetic");
         search.GetPageTranslate(1);
-        Assert.Equal(0, search._count);
-        Assert.Empty(Sentences(search));
+        Assert.Equal(new[] { words + " " }, Sentences(search));
         search.Close();
     }
 
@@ -188,6 +206,89 @@ public class SearchTests : IClassFixture<SearchData>
         search.MovePreBlock();
         Assert.Equal(lines(1, 16), Sentences(search));
         search.Close();
+    }
+}
+
+/// <summary>
+/// The parts the indexer and the pages are built of, where a run through Selralix can't reach
+/// the case.
+/// </summary>
+public class IndexPartsTests
+{
+    static DSentence Words(params string[] words)
+    {
+        DSentence sen = new DSentence();
+        foreach (string word in words)
+        {
+            sen.Add(Encoding.ASCII.GetBytes(word));
+        }
+        return sen;
+    }
+
+    static WSentence Sentence(string word)
+    {
+        WSentence sen = new WSentence();
+        sen.Add(Encoding.ASCII.GetBytes(word), 0, 1, 0, 0, 1);
+        return sen;
+    }
+
+    [Fact]
+    public void ASentenceResetOrCopiedTakesNewTermsCleanly()
+    {
+        DSentence used = Words("cat");
+        used.SetIndex(0, 5);
+        used.Reset();
+        used.Add(Encoding.ASCII.GetBytes("cat"));
+        Assert.Equal(Words("cat").GetIndexBytes(), used.GetIndexBytes());
+
+        DSentence copy = new DSentence();
+        copy.Copy(Words("cat"));
+        copy.Add(Encoding.ASCII.GetBytes("dog"));
+        Assert.Equal(Words("cat", "dog").GetBytes(), copy.GetBytes());
+    }
+
+    // The spill file is "_tsentence" in the current folder.
+    [Fact]
+    public void SpillFileStartsAfreshAfterResetAndEndsAtACutRecord()
+    {
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(TestDir.Make());
+        try
+        {
+            GSentence gsen = new GSentence(10);
+            for (int i = 0; i < 21; i++) gsen.Add(Words("old"));
+            gsen.Reset();
+            for (int i = 0; i < 21; i++) gsen.Add(Words("new"));
+            gsen.Submit();
+            Assert.True(gsen.GetReadBuf());
+            Assert.Equal(20UL, gsen._mrlen);
+            Assert.Equal(Words("new").GetBytes(), gsen.GetDSen().GetBytes());
+            gsen.RClose();
+
+            // One whole record, then one cut inside its term.
+            File.WriteAllBytes("_tsentence", new byte[] { 1, 1, (byte)'a', 1, 3, (byte)'b' });
+            gsen = new GSentence(10);
+            Task<bool> read = Task.Run(() => gsen.GetReadBuf());
+            Assert.True(read.Wait(10000));
+            Assert.Equal(1UL, gsen._mrlen);
+            gsen.RClose();
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
+    }
+
+    [Fact]
+    public void APageTakenFromTheCacheLeavesNoStaleNeighbour()
+    {
+        Page page = new Page(300, 100);
+        page.PutWSen(new[] { Sentence("two") }, 1, 1, 2);
+        page.PutWSen(new[] { Sentence("one") }, 1, 1, 1);
+        Assert.True(page.IsPage(2));
+        Assert.Null(page.GetNextData());
+        Assert.True(page.IsPage(1));
+        Assert.Null(page.GetPreData());
     }
 }
 

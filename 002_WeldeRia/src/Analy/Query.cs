@@ -42,8 +42,8 @@ namespace WeldeRia.Analy
             _mult =false;
 
             // Lowercased so that the group, the first letter minus 96, runs 1 to 26 for 'a' to
-            // 'z'.
-            query = query.ToLower();
+            // 'z'; trimmed so that a query of only spaces is an empty one.
+            query = query.Trim().ToLower();
 
             _query = query;
             if(query.IndexOf(' ') > -1)
@@ -64,12 +64,15 @@ namespace WeldeRia.Analy
             {
                 _mquery = null;
                 _mgroup = null;
-                // An empty query has no first byte and fails at que[0].
+                // An empty query has no first byte and finds nothing.
                 byte[] que = System.Text.Encoding.ASCII.GetBytes(query);
-                _index = 0;
+                _index = -1;
                 _count = 0;
-                _group = (byte)(que[0] -96);
-                _index = rindex.GetIndex(que);
+                if(que.Length > 0)
+                {
+                    _group = (byte)(que[0] -96);
+                    _index = rindex.GetIndex(que);
+                }
             }
             _count = rindex._count;
         }

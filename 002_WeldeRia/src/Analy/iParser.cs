@@ -119,6 +119,10 @@ namespace WeldeRia.Analy
                 byte[] t_buf = new byte[_tpos];
                 Buffer.BlockCopy(_tbuf, 0, t_buf, 0, _tpos);
                 _sen.Add(t_buf);
+            }
+            // The last words may already be in the sentence when the text ends with a space.
+            if (_sen._len > 0)
+            {
                 _gsen.Add(_sen);
             }
             _gsen.Submit();

@@ -181,6 +181,8 @@ namespace WeldeRia.App {
                 if(gDate[i]._translation != null) {
                     tstr = Encoding.Default.GetString(gDate[i]._translation);
                     _sdata.AddTranslate(tstr);
+                } else {
+                    _sdata.AddTranslate("");
                 }
             }
             if(len > 0) return true;
@@ -200,6 +202,8 @@ namespace WeldeRia.App {
                 if(gDate[i]._translation != null) {
                     tstr = Encoding.Default.GetString(gDate[i]._translation);
                     _sdata.AddTranslate(tstr);
+                } else {
+                    _sdata.AddTranslate("");
                 }
             }
             if(len > 0) return true;
@@ -217,6 +221,8 @@ namespace WeldeRia.App {
                if(wd[i]._translation != null) {
                     str = Encoding.Default.GetString(wd[i]._translation);
                     _sdata.AddTranslate(str);
+               } else {
+                    _sdata.AddTranslate("");
                }
             }
         }
@@ -283,8 +289,7 @@ namespace WeldeRia.App {
                 string mystr = Encoding.ASCII.GetString(tbyte);
                 _sdata.Add(mystr);
                 // A translation is always added, empty when missing, so the sentence and
-                // translation indexes stay aligned; Next and Pre skip missing ones, so there they
-                // can drift apart.
+                // translation indexes stay aligned, as in FindSem, Next and Pre.
                 if(Cdata._translation != null) {
                     mystr = Encoding.Default.GetString(Cdata._translation);
                 }
@@ -297,8 +302,8 @@ namespace WeldeRia.App {
 
         private bool ExactCmp(byte [] source, byte [] target) {
             // A record whose first byte is 0 never matches; MyDel writes that 0 byte to mark a
-            // record as deleted.
-            if(target == null || source.Length != target.Length || target[0] == 0) {
+            // record as deleted. An empty record has no byte to mark, so it never matches either.
+            if(target == null || source.Length != target.Length || source.Length == 0 || target[0] == 0) {
                 return false;
             }
             for(int i=0; i<source.Length ; i++) {

@@ -132,12 +132,11 @@ namespace WeldeRia.Dictionary
         }
 
         /// <summary>
-        /// The term array is sized to the source, so Add after Copy fails as soon as _len reaches
-        /// that size; _windex is not copied.
+        /// The term array keeps room for MAXTERM terms, so Add may follow; _windex is not copied.
         /// </summary>
         public void Copy(DSentence tsent)
         {
-            _term = new DTerm[tsent._len];
+            _term = new DTerm[MAXTERM];
             _len = tsent._len;
             _pos  = 0;
             _bsize = 0;
@@ -166,12 +165,16 @@ namespace WeldeRia.Dictionary
 
         /// <summary>
         /// Terms stay in the array; _len and _bsize going back to 0 is enough for them to be
-        /// overwritten.
+        /// overwritten. The indexes go back to -1, since a term of the next sentence may get none.
         /// </summary>
         public void Reset()
         {
             _len = 0;
             _bsize = 0;
+            for(int i=0;i< MAXTERM; i++)
+            {
+                _windex[i] = -1;
+            }
         }
 
         public void Show()

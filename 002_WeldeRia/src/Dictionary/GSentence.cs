@@ -172,11 +172,15 @@ namespace WeldeRia.Dictionary
             Close();
         }
 
+        /// <summary>
+        /// The handle is dropped too, so the next spill starts the file afresh.
+        /// </summary>
         public void Close()
         {
             if(_fs != null)
             {
                 _fs.Close();
+                _fs = null;
             }
         }
         
@@ -203,12 +207,12 @@ namespace WeldeRia.Dictionary
         }
 
         /// <summary>
-        /// Ends the parse only when the last read returned no bytes and the queue is empty; with
-        /// bytes still queued, parsing goes on.
+        /// Ends the parse when the last read returned no bytes and either the queue is empty or
+        /// the next step would read again; with bytes still queued, parsing goes on.
         /// </summary>
         public int isStepEnd(byte[] data, int step)
         {
-            if(data.Length < 1 && _qb._len == 0)
+            if(data.Length < 1 && (_qb._len == 0 || step == STEP_READ))
             {
                 return STEP_END;
             }
@@ -334,8 +338,9 @@ namespace WeldeRia.Dictionary
                                 step = STEP_READ;
                                 nstep = STEP_SEN;
                             }
-                            // STEP_END is only reached when the final read was empty and the queue
-                            // is drained, so a record cut off by the end of the file is dropped.
+                            // STEP_END is reached when the final read was empty and the queue is
+                            // drained or too short, so a record cut off by the end of the file is
+                            // dropped.
                             step = isStepEnd(data, step);
                             break;
                     }

@@ -118,12 +118,17 @@ namespace WeldeRia.Dictionary
 
         /// <summary>
         /// Each word is followed by a space (0x20), so a two-word sentence "ab cd" returns "ab cd "
-        /// with 6 bytes. The words and spaces must fit in 900 bytes.
+        /// with 6 bytes.
         /// </summary>
         public byte[] GetSenByte()
         {
-            byte[] word = new byte[900];
             int tpos = 0;
+            for (int i = 0; i < this._len; i++)
+            {
+                tpos += _word[i]._word.Length + 1;
+            }
+            byte[] word = new byte[tpos];
+            tpos = 0;
             for (int i = 0; i < this._len; i++)
             {
                 Buffer.BlockCopy(_word[i]._word, 0, word, tpos, _word[i]._word.Length);

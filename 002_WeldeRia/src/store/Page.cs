@@ -78,7 +78,8 @@ namespace WeldeRia.store
 
         /// <summary>
         /// Turns a cached neighbour into the current page and keeps the old current as the other
-        /// neighbour; false means the caller must load the page with PutWSen.
+        /// neighbour; the page beyond it is not held. False means the caller must load the page
+        /// with PutWSen.
         /// </summary>
         public bool IsPage(int page)
         {
@@ -96,6 +97,7 @@ namespace WeldeRia.store
                     PageListData t_pData = this._curData;
                     this._curData = this._nextData;
                     this._preData = t_pData;
+                    this._nextData = null;
                     return true;
                 }
             }
@@ -106,6 +108,7 @@ namespace WeldeRia.store
                     PageListData t_pData = this._curData;
                     this._curData = this._preData;
                     this._nextData = t_pData;
+                    this._preData = null;
                     return true;
                 }
             }
