@@ -25,6 +25,8 @@ public class ProgramTests
 
     static BlockingCollection<Action> StartUiThread()
     {
+        // As on Windows under a debugger, a control touched off its own thread throws.
+        Control.CheckForIllegalCrossThreadCalls = true;
         BlockingCollection<Action> jobs = new BlockingCollection<Action>();
         Thread thread = new Thread(() =>
         {
@@ -208,7 +210,8 @@ public class ProgramTests
         });
     }
 
-    // A search ends by showing its label; a click that starts no job leaves the block pane empty.
+    // A search ends by showing its label; a click that starts no job, or a job that fails, leaves
+    // the block pane empty.
     [Fact]
     public void NoBlockForATalkResultOrAnEmptyBox()
     {
@@ -221,6 +224,20 @@ public class ProgramTests
             Search(window, "lamp", "8   1/1      lamp");
             Click(boxes.Controls[8], MouseButtons.Left);
             WaitFor(() => Block(window)[0] != "", 1);
+            Assert.Equal(new[] { "" }, Block(window));
+
+            // A block move that fails, here on script data that can't be read, shows no block.
+            string sen = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sdData", "Script.sdc.sen");
+            File.Move(sen, sen + ".away");
+            try
+            {
+                Click(boxes.Controls[0], MouseButtons.Left);
+                WaitFor(() => Block(window)[0] != "", 1);
+            }
+            finally
+            {
+                File.Move(sen + ".away", sen);
+            }
             Assert.Equal(new[] { "" }, Block(window));
         });
     }

@@ -22,6 +22,7 @@ namespace OBNOVIK.SearchApp
             m_work.WorkerReportsProgress = true;
             m_work.WorkerSupportsCancellation = true;
             m_work.DoWork += new DoWorkEventHandler(DoWork);
+            m_work.ProgressChanged += new ProgressChangedEventHandler(ProgressWork);
             m_work.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CompletedWork);
         
 
@@ -34,10 +35,11 @@ namespace OBNOVIK.SearchApp
 
         public override void DoWork(object sender, DoWorkEventArgs e)
         {
-            // Progress and the block mode come from the argument, but the reader comes from the
-            // SearchInfo given to ConnectArg, so both should be the same object.
+            // The block mode comes from the argument, but the reader comes from the SearchInfo
+            // given to ConnectArg, so both should be the same object. Progress goes through
+            // ReportProgress, since the progress bar belongs to the UI thread.
             SearchInfo pSearchInfo = (SearchInfo) e.Argument;
-            pSearchInfo.m_SearchReport.SetProgress(10);
+            m_work.ReportProgress(10);
 
             m_selralix = m_SearchInfo.GetScript();
 
@@ -68,7 +70,7 @@ namespace OBNOVIK.SearchApp
             // The reader is closed here, yet CompletedWork still reads the loaded block through
             // m_selralix.
             m_selralix.Close();
-            m_SearchInfo.m_SearchReport.SetProgress(80);
+            m_work.ReportProgress(80);
 
 
         }
@@ -85,7 +87,7 @@ namespace OBNOVIK.SearchApp
 
         public void GetNextBlock(int JumpLen)
         {
-            m_selralix.MoveNextBlock(m_JumpLen);
+            m_selralix.MoveNextBlock(JumpLen);
         }
 
         public void GetNextBlock()
@@ -93,9 +95,19 @@ namespace OBNOVIK.SearchApp
             m_selralix.MoveNextBlock();
         }
 
+        private void ProgressWork(object sender, ProgressChangedEventArgs e)
+        {
+            m_SearchInfo.m_SearchReport.SetProgress(e.ProgressPercentage);
+        }
+
         public override void  CompletedWork(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Runs after DoWork has finished, so the block loaded there is the one shown.
+            // Runs after DoWork has finished, so the block loaded there is the one shown; when
+            // DoWork failed no block was loaded, and the pane keeps what it shows.
+            if (e.Error != null)
+            {
+                return;
+            }
             WeldeRia.App.SDATA sd = m_selralix.GetSDATA();
 
             String data = "";

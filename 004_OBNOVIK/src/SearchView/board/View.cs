@@ -233,7 +233,7 @@ namespace SearchView.board
                 // The previous box is reset to white so only one box stays highlighted.
                 if (m_OldSelView > -1 && selView != m_OldSelView)
                 {
-                    m_ctrlList[m_OldSelView].Cursor = System.Windows.Forms.Cursors.AppStarting;
+                    m_ctrlList[m_OldSelView].Cursor = System.Windows.Forms.Cursors.Default;
                     m_ctrlList[m_OldSelView].BackColor = Color.White;
                     intptr = m_ctrlList[m_OldSelView].Handle;
                     HideCaret(intptr);
@@ -277,7 +277,7 @@ namespace SearchView.board
                 m_ctrlList[i].Font = new Font("Arial",14,FontStyle.Bold,GraphicsUnit.Point,129);
 
                 m_ctrlList[i].Anchor = System.Windows.Forms.AnchorStyles.Top;
-                m_ctrlList[i].Anchor = System.Windows.Forms.AnchorStyles.Right;
+                m_ctrlList[i].Anchor |= System.Windows.Forms.AnchorStyles.Right;
 
                 m_ctrlList[i].BorderStyle = System.Windows.Forms.BorderStyle.None;
 
