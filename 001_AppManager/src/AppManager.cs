@@ -12,25 +12,24 @@ namespace AppManager
 	public class ObnoVik
 	{
 		private string _sPath;
-		private static CUserOperation _oUserOper;
+		private CUserOperation _oUserOper;
 
 		public ObnoVik ()
 		{
 			_sPath = "";
-			// Static field: every new instance drops the shared object.
+			// Each instance has its own user store, made on first use.
 			_oUserOper = null;
 		}
 
 
 		public CUserOperation GetUserOper()
 		{
-			// Filename is bound only on first creation; later SetPath calls don't reach the
-			// existing object.
+			// The filename follows the latest SetPath.
 			if(null == _oUserOper)
 			{
 				_oUserOper = new CUserOperation();
-				_oUserOper.SetFilename(_sPath);
 			}
+			_oUserOper.SetFilename(_sPath);
 			return _oUserOper;
 		}
 
