@@ -23,10 +23,7 @@ namespace WeldeRia.Dictionary
         {
             _term  = new DTerm[MAXTERM];
             _windex = new long[MAXTERM];
-            for(int i=0;i< MAXTERM; i++)
-            {
-                _windex[i] = -1;
-            }
+            Reset();
         }
 
         /// <summary>
