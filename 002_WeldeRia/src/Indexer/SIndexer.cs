@@ -60,67 +60,70 @@ namespace WeldeRia.Indexer {
             FSUnit fsTr = new FSUnit();
             FSUnit fsOr = new FSUnit();
             bool binitEn = false;;
-            fsTr.Create(gTrFile);
-            fsOr.Create(filename);
-            fsOri.Open(gOnFile);
-            gbuf = fsOri.ReadByte(40000);
-            int gLenCnt = 1;
-            while(gbuf.Length > 0) {
-               for(int i=0;i < gbuf.Length;i++) {
-                // A newline resets the per-line state. It is copied only when the line has started
-                // its English part, so lines without letters are dropped from both outputs.
-                if(gbuf[i] == 10) {
-                    if(binitEn) {
-                        gWtmp[0] = 10;
-                        gLenCnt++;
-                        fsTr.WriteByte(gWtmp);
-                        fsOr.WriteByte(gWtmp);
-                    }
-                    binitEn = false;
-                    gDile2 = false;
-                    gDileFn = false;
-                }
-                else if(gDile2 == false && gbuf[i] >= 161 && gbuf[i] <= 254) { 
-                    if(gDileFn == false && gbuf[i] >=176 && gbuf[i] <= 200) {   
-                          gDileT[0] = gbuf[i];
-                          gDileFn = true;
-                    } 
-                    else if(gDileFn == true) {
-                        if(binitEn == true) {
-                          gDileT[1] = gbuf[i];
-                          fsTr.WriteByte(gDileT);
+            try {
+                fsTr.Create(gTrFile);
+                fsOr.Create(filename);
+                fsOri.Open(gOnFile);
+                gbuf = fsOri.ReadByte(40000);
+                int gLenCnt = 1;
+                while(gbuf.Length > 0) {
+                   for(int i=0;i < gbuf.Length;i++) {
+                    // A newline resets the per-line state. It is copied only when the line has started
+                    // its English part, so lines without letters are dropped from both outputs.
+                    if(gbuf[i] == 10) {
+                        if(binitEn) {
+                            gWtmp[0] = 10;
+                            gLenCnt++;
+                            fsTr.WriteByte(gWtmp);
+                            fsOr.WriteByte(gWtmp);
                         }
-                        gDile2 = true;
-                    }
-                    else {
+                        binitEn = false;
+                        gDile2 = false;
                         gDileFn = false;
                     }
-                }   
-                else if( gDile2 == true && gbuf[i] != 13) {
-                    if(binitEn != false) {
-                        gWtmp[0] = gbuf[i];
-                        fsTr.WriteByte(gWtmp);
+                    else if(gDile2 == false && gbuf[i] >= 161 && gbuf[i] <= 254) { 
+                        if(gDileFn == false && gbuf[i] >=176 && gbuf[i] <= 200) {   
+                              gDileT[0] = gbuf[i];
+                              gDileFn = true;
+                        } 
+                        else if(gDileFn == true) {
+                            if(binitEn == true) {
+                              gDileT[1] = gbuf[i];
+                              fsTr.WriteByte(gDileT);
+                            }
+                            gDile2 = true;
+                        }
+                        else {
+                            gDileFn = false;
+                        }
+                    }   
+                    else if( gDile2 == true && gbuf[i] != 13) {
+                        if(binitEn != false) {
+                            gWtmp[0] = gbuf[i];
+                            fsTr.WriteByte(gWtmp);
+                        }
                     }
-                }
-                else if( gbuf[i] != 13 && gDile2 == false ) {
-                   // English output starts at the first ASCII letter; before it, non-letter bytes
-                   // are skipped, and after it every byte is kept except CR.
-                   if((gbuf[i] > 64 && gbuf[i] < 91) || (gbuf[i] > 96 && gbuf[i]< 123)) {
-                        gWtmp[0] = gbuf[i];
-                        fsOr.WriteByte(gWtmp);
-                        binitEn = true;
+                    else if( gbuf[i] != 13 && gDile2 == false ) {
+                       // English output starts at the first ASCII letter; before it, non-letter bytes
+                       // are skipped, and after it every byte is kept except CR.
+                       if((gbuf[i] > 64 && gbuf[i] < 91) || (gbuf[i] > 96 && gbuf[i]< 123)) {
+                            gWtmp[0] = gbuf[i];
+                            fsOr.WriteByte(gWtmp);
+                            binitEn = true;
+                       }
+                       else if(binitEn == true) {
+                            gWtmp[0] = gbuf[i];
+                            fsOr.WriteByte(gWtmp);
+                       }
+                    }
                    }
-                   else if(binitEn == true) {
-                        gWtmp[0] = gbuf[i];
-                        fsOr.WriteByte(gWtmp);
-                   }
+                   gbuf = fsOri.ReadByte(40000);
                 }
-               }
-               gbuf = fsOri.ReadByte(40000);
+            } finally {
+                fsOr.Close();
+                fsTr.Close();
+                fsOri.Close();
             }
-            fsOr.Close();
-            fsTr.Close();
-            fsOri.Close();
         }
 
         /// <summary>

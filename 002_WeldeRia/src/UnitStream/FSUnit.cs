@@ -4,7 +4,8 @@ namespace WeldeRia.UnitStream
 {
     /// <summary>
     /// Adapts FSBinary to UnitI; every operation except the Open and Create calls expects _fb to
-    /// have been set by one of those calls or by CheckOpen.
+    /// have been set by one of those calls or by CheckOpen. Close alone does nothing without it,
+    /// so a unit whose Open or Create failed can still be closed.
     /// </summary>
     public class FSUnit : UnitI
     {
@@ -54,7 +55,7 @@ namespace WeldeRia.UnitStream
 
         public override void Close()
         {
-            _fb.Close();
+            if(_fb != null) _fb.Close();
         }
 
         public override void WriteByte(byte[] data)
