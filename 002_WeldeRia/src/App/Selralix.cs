@@ -372,127 +372,129 @@ namespace WeldeRia.App {
             
             mystr = Encoding.Default.GetBytes(str);
             _mfu.Open(filename);
-            // A length below 0 or above the file size marks the data as corrupt and stops the
-            // scan, so no huge allocation is made.
-            long gFileLen = new System.IO.FileInfo(filename).Length;
-            bool gBad = false;
-            tbyte= _mfu.ReadByte(MYREADSIZE);
-            while(!gBad && tbyte.Length > 0) {
-                nt =0;
-                // len > 0 means the current record's text runs on from an earlier read; this
-                // finishes it before parsing the next header.
-                if(len >0) {
-                     nt = tbyte.Length - len;
-                    if(nt > 0) {
-                        if(myB == true) {
-                            Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, len);
-                            if(ExactCmp(mystr, gDataT) == true) {
-                                myR = true;
-                                break;
+            try {
+                // A length below 0 or above the file size marks the data as corrupt and stops the
+                // scan, so no huge allocation is made.
+                long gFileLen = new System.IO.FileInfo(filename).Length;
+                bool gBad = false;
+                tbyte= _mfu.ReadByte(MYREADSIZE);
+                while(!gBad && tbyte.Length > 0) {
+                    nt =0;
+                    // len > 0 means the current record's text runs on from an earlier read; this
+                    // finishes it before parsing the next header.
+                    if(len >0) {
+                         nt = tbyte.Length - len;
+                        if(nt > 0) {
+                            if(myB == true) {
+                                Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, len);
+                                if(ExactCmp(mystr, gDataT) == true) {
+                                    myR = true;
+                                    break;
+                                }
                             }
+                            // point stands at the current record's text: it moves past the header when
+                            // the header is read, and past the whole text, q bytes, once it is used.
+                            point = point + q;
+                            nt = len;
+                            len = 0;
                         }
-                        // point stands at the current record's text: it moves past the header when
-                        // the header is read, and past the whole text, q bytes, once it is used.
-                        point = point + q;
-                        nt = len;
-                        len = 0;
-                    }
-                    else if(nt <=0) {
-                        if(myB == true)
-                            Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, tbyte.Length);
-                        len = len - tbyte.Length;
-                        if(len == 0) {
-                            if(ExactCmp(mystr, gDataT) == true) {
-                                myR = true;
-                                break;
+                        else if(nt <=0) {
+                            if(myB == true)
+                                Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, tbyte.Length);
+                            len = len - tbyte.Length;
+                            if(len == 0) {
+                                if(ExactCmp(mystr, gDataT) == true) {
+                                    myR = true;
+                                    break;
+                                }
+                                else {
+                                    point = point + q;
+                                }
                             }
-                            else {
-                                point = point + q;
-                            }
+                            tbyte= _mfu.ReadByte(MYREADSIZE);
+                            continue;
                         }
-                        tbyte= _mfu.ReadByte(MYREADSIZE);
-                        continue;
                     }
-                }
 
-                // Gathers up to 4 header bytes; p survives across reads, so a header split over
-                // two 3-byte reads is still put together in order.
-                while(nt < tbyte.Length) {
-                    if(p < 4 ) {
-                        tLen [p] = tbyte[nt];
-                        nt++;
-                        p++;
-                    }
-                    if( p < 4 && nt < tbyte.Length) {
-                        tLen [p] = tbyte[nt];
-                        nt++;
-                        p++;
-                    } else if( nt >= tbyte.Length) {
-                        break;
-                    }
-                    if( p < 4 && nt < tbyte.Length) {
-                        tLen [p] = tbyte[nt];
+                    // Gathers up to 4 header bytes; p survives across reads, so a header split over
+                    // two 3-byte reads is still put together in order.
+                    while(nt < tbyte.Length) {
+                        if(p < 4 ) {
+                            tLen [p] = tbyte[nt];
                             nt++;
                             p++;
-                    } else if( nt >= tbyte.Length) {
-                        break;
-                    }
-                    if( p < 4 && nt < tbyte.Length) {
-                      tLen [p] = tbyte[nt];
-                      nt++;
-                      p++;
-                    } else if( nt >= tbyte.Length) {
-                        break;
-                    }
-                    point = point + 4;
-                    p = 0;
-                    len = BitConverter.ToInt32(tLen, 0);
-                    if(len < 0 || len > gFileLen) {
-                        gBad = true;
-                        break;
-                    }
-                    q = len;
-                    myB = false;
-                    // Only records as long as the query are copied for comparison; others are
-                    // skipped by length alone.
-                    if(len == mystr.Length) {
-                        myB = true;
-                        gDataT = new byte[len];
-                    }
-                    // The text runs past this read; len keeps the count still owed to the next
-                    // read.
-                    if((nt + len) > tbyte.Length) {
-                        len = len - tbyte.Length + nt;
-                        if(myB == true) {
-                            Buffer.BlockCopy(tbyte,nt,gDataT, 0, tbyte.Length- nt);
                         }
-                        break;
-                    }  else {
-                        if(myB ==true) {
-                            Buffer.BlockCopy(tbyte, nt, gDataT, 0, len);
-                            if(ExactCmp(mystr, gDataT) == true) {
-                                myR = true;
-                                break;
+                        if( p < 4 && nt < tbyte.Length) {
+                            tLen [p] = tbyte[nt];
+                            nt++;
+                            p++;
+                        } else if( nt >= tbyte.Length) {
+                            break;
+                        }
+                        if( p < 4 && nt < tbyte.Length) {
+                            tLen [p] = tbyte[nt];
+                                nt++;
+                                p++;
+                        } else if( nt >= tbyte.Length) {
+                            break;
+                        }
+                        if( p < 4 && nt < tbyte.Length) {
+                          tLen [p] = tbyte[nt];
+                          nt++;
+                          p++;
+                        } else if( nt >= tbyte.Length) {
+                            break;
+                        }
+                        point = point + 4;
+                        p = 0;
+                        len = BitConverter.ToInt32(tLen, 0);
+                        if(len < 0 || len > gFileLen) {
+                            gBad = true;
+                            break;
+                        }
+                        q = len;
+                        myB = false;
+                        // Only records as long as the query are copied for comparison; others are
+                        // skipped by length alone.
+                        if(len == mystr.Length) {
+                            myB = true;
+                            gDataT = new byte[len];
+                        }
+                        // The text runs past this read; len keeps the count still owed to the next
+                        // read.
+                        if((nt + len) > tbyte.Length) {
+                            len = len - tbyte.Length + nt;
+                            if(myB == true) {
+                                Buffer.BlockCopy(tbyte,nt,gDataT, 0, tbyte.Length- nt);
                             }
+                            break;
+                        }  else {
+                            if(myB ==true) {
+                                Buffer.BlockCopy(tbyte, nt, gDataT, 0, len);
+                                if(ExactCmp(mystr, gDataT) == true) {
+                                    myR = true;
+                                    break;
+                                }
+                            }
+                            point = point + len;
+                            nt = nt + len;
+                            len = 0;
                         }
-                        point = point + len;
-                        nt = nt + len;
-                        len = 0;
                     }
+                    if(myR == true) break;
+                    tbyte= _mfu.ReadByte(MYREADSIZE);
                 }
-                if(myR == true) break;
-                tbyte= _mfu.ReadByte(MYREADSIZE);
-            }
 
             
-            if(myR == true) {
-                _mfu.Seek(point);
-                gDataT = new byte[1];
-                gDataT[0] = 0;
-                _mfu.WriteByte(gDataT);
+                if(myR == true) {
+                    _mfu.Seek(point);
+                    gDataT = new byte[1];
+                    gDataT[0] = 0;
+                    _mfu.WriteByte(gDataT);
+                }
+            } finally {
+                _mfu.Close();
             }
-                
-            _mfu.Close();
         }
 
         /// <summary>
