@@ -52,8 +52,8 @@ namespace WeldeRia.UnitStream {
         /// offset.
         /// </summary>
         public void Seek(int count) {
-            _reader.BaseStream.Position = (long)count;
-            _writer.BaseStream.Position = (long)count;
+            _reader.BaseStream.Position = count;
+            _writer.BaseStream.Position = count;
         }
 
         public void Write(byte[] data) {

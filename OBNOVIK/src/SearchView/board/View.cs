@@ -219,7 +219,7 @@ namespace SearchView.board
             // dictionary, and only when the user is logged in. Any other click selects the box.
             if (e.Button == MouseButtons.Right && rtb.Text.Length > 0)
             {
-                if (((UserOperI)_UserOper).IsLogin())
+                if (_UserOper.IsLogin())
                 {
                     m_selString = rtb.Text;
                     selectItempMenu.Show(Cursor.Position.X, Cursor.Position.Y);
@@ -464,7 +464,7 @@ namespace SearchView.board
                 splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
                 // The horizontal layout gives the block pane one fifth of the parent height, so a
                 // height of 500 gives 100.
-                splitContainer1.SplitterDistance = (int)Math.Round((double)((double)this.Parent.Size.Height / 5));
+                splitContainer1.SplitterDistance = (int)Math.Round((double)this.Parent.Size.Height / 5);
 
             }
             else
@@ -494,7 +494,7 @@ namespace SearchView.board
 
         private void 개인사전에추가ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CUserInfo userInfo = ((UserOperI)_UserOper).GetUserInfo();
+            CUserInfo userInfo = _UserOper.GetUserInfo();
 
             string filePath = _UserOper.getFilename();
 
