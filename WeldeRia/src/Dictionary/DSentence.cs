@@ -76,18 +76,13 @@ namespace WeldeRia.Dictionary
         /// </summary>
         public byte[] GetIndexBytes()
         {
-            byte s= 0;
-            byte n= 0;
             int size=1;
             int p =0;
             int k = 1;
             // Fixed scratch space of 3000 bytes; 100 terms at up to 30 bytes each fit.
             byte[] csize = new byte[3000];
 
-            s = (byte)_len; 
-            
-           
-            csize[0] = s;
+            csize[0] = (byte)_len;
              
             byte[] data;
             
@@ -95,8 +90,7 @@ namespace WeldeRia.Dictionary
             {
                 data = encoder.IEncodingByte((int)_windex[i]);
                 p = data.Length;
-                n = (byte)p;
-                csize[k] =  n;
+                csize[k] = (byte)p;
                 k++;
                 csize[k] = _term[i]._group;
                 k++;

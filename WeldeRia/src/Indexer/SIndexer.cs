@@ -1,4 +1,3 @@
-using WeldeRia.store;
 using WeldeRia.Analy;
 using WeldeRia.Dictionary;
 using WeldeRia.UnitStream;
@@ -19,8 +18,7 @@ namespace WeldeRia.Indexer {
             iParser iP = new iParser();
             iCounter iC = new iCounter();
             if(_unit != null) {
-                byte[] gTemp = new byte[IREADSIZE];
-                gTemp = _unit.ReadByte(IREADSIZE);
+                byte[] gTemp = _unit.ReadByte(IREADSIZE);
                     // Reads in 9,000,000-byte chunks until a read returns an empty array; pflush
                     // then hands any leftover partial input to the parser before the sentences are
                     // taken.
@@ -45,8 +43,6 @@ namespace WeldeRia.Indexer {
             string gTrFile = filename+".kor";
             bool gDile2 = false;
             bool gDileFn = false;
-            QBlock gQkdata = new QBlock(90000);
-            QBlock gQendata = new QBlock(80000);
             byte[] gbuf;
             byte[] gWtmp = new byte[1];
             byte[] gDileT = new byte[2];
@@ -65,7 +61,6 @@ namespace WeldeRia.Indexer {
                 fsOr.Create(filename);
                 fsOri.Open(gOnFile);
                 gbuf = fsOri.ReadByte(40000);
-                int gLenCnt = 1;
                 while(gbuf.Length > 0) {
                    for(int i=0;i < gbuf.Length;i++) {
                     // A newline resets the per-line state. It is copied only when the line has started
@@ -73,7 +68,6 @@ namespace WeldeRia.Indexer {
                     if(gbuf[i] == 10) {
                         if(binitEn) {
                             gWtmp[0] = 10;
-                            gLenCnt++;
                             fsTr.WriteByte(gWtmp);
                             fsOr.WriteByte(gWtmp);
                         }
@@ -153,9 +147,7 @@ namespace WeldeRia.Indexer {
         }
 
         public RIndexer NewRIndex(string filename) {
-            UnitI newU = _unit.NewOpen(filename);
-            RIndexer nR = new RIndexer(newU);
-            return nR; 
+            return new RIndexer(_unit.NewOpen(filename));
         }
 
         public SIndexer(UnitI tunit) {

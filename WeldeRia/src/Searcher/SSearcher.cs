@@ -56,10 +56,8 @@ namespace WeldeRia.Searcher
 
         public Page GetPage(int page)
         {
-            Page tpage = null;
             _s3.CmdQuery(page);
-            tpage = _s3.GetPage();
-            return tpage;
+            return _s3.GetPage();
         }
 
         public int RealCount()
@@ -69,11 +67,9 @@ namespace WeldeRia.Searcher
         
         public Page GetPageTranslate(int page)
         {
-            Page tpage = null;
             _s3.CmdQuery(page);
             _s3.Translate(_filename);
-            tpage = _s3.GetPage();
-            return tpage;
+            return _s3.GetPage();
         }
 
         public WSentence[] FineSem(SIndexer sindex, string str)

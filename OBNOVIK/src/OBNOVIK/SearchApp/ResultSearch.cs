@@ -37,13 +37,9 @@ namespace OBNOVIK.SearchApp
         // 100개  1/0
         public void InsertLabel(int TotalPage, int Page, int Total, string end)
         {
-            string label;
-
             // Label format is total count, then current page over total pages, then the end text,
             // e.g. Total 100, Page 1, TotalPage 5 gives "100   1/5" followed by end.
-            label = "" + Total + "   " + Page + "/" + TotalPage + "      " + end;
-
-            m_lblResult.Text = label;
+            m_lblResult.Text = "" + Total + "   " + Page + "/" + TotalPage + "      " + end;
         }
 
         public void InsertTextView(String[] sentence, String[] translate, String keyword)
