@@ -235,10 +235,10 @@ namespace WeldeRia.Dictionary
         /// </summary>
         public bool GetReadBuf()
         {
-            int  step = 0;
+            int  step = STEP_INIT;
             // The first step after STEP_INIT is STEP_LEN, since each record opens with its term
             // count and first term length.
-            int  nstep = 2;
+            int  nstep = STEP_LEN;
             byte[] data = null;
             byte[] temp;
             byte n=0;

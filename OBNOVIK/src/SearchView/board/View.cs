@@ -94,7 +94,7 @@ namespace SearchView.board
             // 
             this.splitContainer1.Panel2.Controls.Add(this.CtrlFlowList);
             this.splitContainer1.Size = new System.Drawing.Size(1034, 500);
-            this.splitContainer1.SplitterDistance = 354;
+            this.splitContainer1.SplitterDistance = DIS_WIDTH;
             this.splitContainer1.TabIndex = 0;
             // 
             // CtrlBlockPage
