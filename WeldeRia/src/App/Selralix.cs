@@ -170,16 +170,16 @@ namespace WeldeRia.App {
 
         public bool Next() {
             _sdata.Clear();
-            WSentence[] gDate = _search.Next();
+            WSentence[] wsents = _search.Next();
             byte[] tbyte;
             string tstr;
             int len = _search.GetWLen();
             for(int i =0; i<len ; i++) {
-                tbyte = gDate[i].GetSenByte();
+                tbyte = wsents[i].GetSenByte();
                 tstr = System.Text.Encoding.ASCII.GetString(tbyte);
                 _sdata.Add(tstr);
-                if(gDate[i]._translation != null) {
-                    tstr = Encoding.Default.GetString(gDate[i]._translation);
+                if(wsents[i]._translation != null) {
+                    tstr = Encoding.Default.GetString(wsents[i]._translation);
                     _sdata.AddTranslate(tstr);
                 } else {
                     _sdata.AddTranslate("");
@@ -191,16 +191,16 @@ namespace WeldeRia.App {
 
         public bool Pre() {
             _sdata.Clear();
-            WSentence[] gDate = _search.Pre();
+            WSentence[] wsents = _search.Pre();
             byte[] tbyte;
             string tstr;
             int len = _search.GetWLen();
             for(int i =0; i<len ; i++) {
-                tbyte = gDate[i].GetSenByte();
+                tbyte = wsents[i].GetSenByte();
                 tstr = System.Text.Encoding.ASCII.GetString(tbyte);
                 _sdata.Add(tstr);
-                if(gDate[i]._translation != null) {
-                    tstr = Encoding.Default.GetString(gDate[i]._translation);
+                if(wsents[i]._translation != null) {
+                    tstr = Encoding.Default.GetString(wsents[i]._translation);
                     _sdata.AddTranslate(tstr);
                 } else {
                     _sdata.AddTranslate("");
@@ -211,7 +211,7 @@ namespace WeldeRia.App {
         }
         public void FindSem(string str) {
             _sdata.Clear();
-            WSentence [] wd = _search.FineSem(_sindex, str);
+            WSentence [] wd = _search.FindSem(_sindex, str);
             byte[] tbyte;
             int len = _search.GetWLen();
             for(int i=0;i < len;i++) {
@@ -366,8 +366,8 @@ namespace WeldeRia.App {
             
             int p =0, q = 0;
             int point = 0;
-            bool myB = false;
-            bool myR = false;
+            bool gCopy = false;
+            bool gFound = false;
             byte[] mystr;
             
             mystr = Encoding.Default.GetBytes(str);
@@ -385,10 +385,10 @@ namespace WeldeRia.App {
                     if(len >0) {
                          nt = tbyte.Length - len;
                         if(nt > 0) {
-                            if(myB == true) {
+                            if(gCopy == true) {
                                 Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, len);
                                 if(ExactCmp(mystr, gDataT) == true) {
-                                    myR = true;
+                                    gFound = true;
                                     break;
                                 }
                             }
@@ -399,12 +399,12 @@ namespace WeldeRia.App {
                             len = 0;
                         }
                         else if(nt <=0) {
-                            if(myB == true)
+                            if(gCopy == true)
                                 Buffer.BlockCopy(tbyte, 0, gDataT, mystr.Length - len, tbyte.Length);
                             len = len - tbyte.Length;
                             if(len == 0) {
                                 if(ExactCmp(mystr, gDataT) == true) {
-                                    myR = true;
+                                    gFound = true;
                                     break;
                                 }
                                 else {
@@ -453,26 +453,26 @@ namespace WeldeRia.App {
                             break;
                         }
                         q = len;
-                        myB = false;
+                        gCopy = false;
                         // Only records as long as the query are copied for comparison; others are
                         // skipped by length alone.
                         if(len == mystr.Length) {
-                            myB = true;
+                            gCopy = true;
                             gDataT = new byte[len];
                         }
                         // The text runs past this read; len keeps the count still owed to the next
                         // read.
                         if((nt + len) > tbyte.Length) {
                             len = len - tbyte.Length + nt;
-                            if(myB == true) {
+                            if(gCopy == true) {
                                 Buffer.BlockCopy(tbyte,nt,gDataT, 0, tbyte.Length- nt);
                             }
                             break;
                         }  else {
-                            if(myB ==true) {
+                            if(gCopy ==true) {
                                 Buffer.BlockCopy(tbyte, nt, gDataT, 0, len);
                                 if(ExactCmp(mystr, gDataT) == true) {
-                                    myR = true;
+                                    gFound = true;
                                     break;
                                 }
                             }
@@ -481,12 +481,12 @@ namespace WeldeRia.App {
                             len = 0;
                         }
                     }
-                    if(myR == true) break;
+                    if(gFound == true) break;
                     tbyte= _mfu.ReadByte(MYREADSIZE);
                 }
 
             
-                if(myR == true) {
+                if(gFound == true) {
                     _mfu.Seek(point);
                     gDataT = new byte[1];
                     gDataT[0] = 0;
@@ -521,7 +521,7 @@ namespace WeldeRia.App {
             int len = -1;
             int nt;
             int p =0, q = 0;
-            bool myreset = false;
+            bool gCopy = false;
 
             string[] ret = new string[RESULTCNT];
             int  cnt = 0;
@@ -540,7 +540,7 @@ namespace WeldeRia.App {
                         // _mypos is advanced only after a whole record is used, so a cut-off read
                         // resumes at a record boundary.
                         _mypos = _mypos + q;
-                        if(myreset) {
+                        if(gCopy) {
                             Buffer.BlockCopy(tbyte, 0, gDataT, q -len, len);
                             if(_kmp.Search(gDataT)) {
                                     ret[cnt] = System.Text.Encoding.Default.GetString(gDataT);
@@ -552,12 +552,12 @@ namespace WeldeRia.App {
                         len = 0;
                     }
                     else if(nt <=0) {
-                        if(myreset)
+                        if(gCopy)
                             Buffer.BlockCopy(tbyte, 0, gDataT, q - len, tbyte.Length);
                         len = len - tbyte.Length;
                         if(len == 0) {
                             _mypos = _mypos + q;
-                            if(myreset && _kmp.Search(gDataT)) {
+                            if(gCopy && _kmp.Search(gDataT)) {
                                 ret[cnt] = System.Text.Encoding.Default.GetString(gDataT);
                                 cnt++;
                                 if(cnt == RESULTCNT) break;
@@ -602,22 +602,22 @@ namespace WeldeRia.App {
                         break;
                     }
                     q = len;
-                    myreset = false;
+                    gCopy = false;
 
                     // Records shorter than the query cannot contain it, so they are not copied.
                     if(len >= _myqbyte.Length) {
-                        myreset = true;
+                        gCopy = true;
                         gDataT = new byte[len];
                     }
                     if((nt + len) > tbyte.Length) {
                         len = len - tbyte.Length + nt;
-                        if(myreset) {
+                        if(gCopy) {
                             Buffer.BlockCopy(tbyte,nt,gDataT, 0, tbyte.Length- nt);
                         }
                         break;
                     }  else {
                         _mypos = _mypos + q;
-                        if(myreset) {
+                        if(gCopy) {
                             Buffer.BlockCopy(tbyte, nt, gDataT, 0, q);
                             if(_kmp.Search(gDataT)) {
                                 ret[cnt] = System.Text.Encoding.Default.GetString(gDataT);

@@ -39,27 +39,27 @@ namespace WeldeRia.Indexer {
         /// files, so line N of one file matches line N of the other.
         /// </summary>
         public void SeparateMake(string filename) {
-            string gOnFile = filename+".org";
+            string gOrgFile = filename+".org";
             string gTrFile = filename+".kor";
-            bool gDile2 = false;
-            bool gDileFn = false;
+            bool gKorean = false;
+            bool gKorLead = false;
             byte[] gbuf;
             byte[] gWtmp = new byte[1];
-            byte[] gDileT = new byte[2];
+            byte[] gKorChar = new byte[2];
             if(System.IO.File.Exists(filename)) {
                 // If the file is missing, no rename happens and the Open on name.org below works
                 // only if name.org already exists.
-                System.IO.File.Move(filename, gOnFile);
+                System.IO.File.Move(filename, gOrgFile);
             }
             FSUnit fsOri = new FSUnit();
             
             FSUnit fsTr = new FSUnit();
-            FSUnit fsOr = new FSUnit();
+            FSUnit fsEn = new FSUnit();
             bool binitEn = false;;
             try {
                 fsTr.Create(gTrFile);
-                fsOr.Create(filename);
-                fsOri.Open(gOnFile);
+                fsEn.Create(filename);
+                fsOri.Open(gOrgFile);
                 gbuf = fsOri.ReadByte(40000);
                 while(gbuf.Length > 0) {
                    for(int i=0;i < gbuf.Length;i++) {
@@ -69,52 +69,52 @@ namespace WeldeRia.Indexer {
                         if(binitEn) {
                             gWtmp[0] = 10;
                             fsTr.WriteByte(gWtmp);
-                            fsOr.WriteByte(gWtmp);
+                            fsEn.WriteByte(gWtmp);
                         }
                         binitEn = false;
-                        gDile2 = false;
-                        gDileFn = false;
+                        gKorean = false;
+                        gKorLead = false;
                     }
-                    else if(gDile2 == false && gbuf[i] >= 161 && gbuf[i] <= 254) { 
-                        if(gDileFn == false && gbuf[i] >=176 && gbuf[i] <= 200) {   
-                              gDileT[0] = gbuf[i];
-                              gDileFn = true;
+                    else if(gKorean == false && gbuf[i] >= 161 && gbuf[i] <= 254) { 
+                        if(gKorLead == false && gbuf[i] >=176 && gbuf[i] <= 200) {   
+                              gKorChar[0] = gbuf[i];
+                              gKorLead = true;
                         } 
-                        else if(gDileFn == true) {
+                        else if(gKorLead == true) {
                             if(binitEn == true) {
-                              gDileT[1] = gbuf[i];
-                              fsTr.WriteByte(gDileT);
+                              gKorChar[1] = gbuf[i];
+                              fsTr.WriteByte(gKorChar);
                             }
-                            gDile2 = true;
+                            gKorean = true;
                         }
                         else {
-                            gDileFn = false;
+                            gKorLead = false;
                         }
                     }   
-                    else if( gDile2 == true && gbuf[i] != 13) {
+                    else if( gKorean == true && gbuf[i] != 13) {
                         if(binitEn != false) {
                             gWtmp[0] = gbuf[i];
                             fsTr.WriteByte(gWtmp);
                         }
                     }
-                    else if( gbuf[i] != 13 && gDile2 == false ) {
+                    else if( gbuf[i] != 13 && gKorean == false ) {
                        // English output starts at the first ASCII letter; before it, non-letter bytes
                        // are skipped, and after it every byte is kept except CR.
                        if((gbuf[i] > 64 && gbuf[i] < 91) || (gbuf[i] > 96 && gbuf[i]< 123)) {
                             gWtmp[0] = gbuf[i];
-                            fsOr.WriteByte(gWtmp);
+                            fsEn.WriteByte(gWtmp);
                             binitEn = true;
                        }
                        else if(binitEn == true) {
                             gWtmp[0] = gbuf[i];
-                            fsOr.WriteByte(gWtmp);
+                            fsEn.WriteByte(gWtmp);
                        }
                     }
                    }
                    gbuf = fsOri.ReadByte(40000);
                 }
             } finally {
-                fsOr.Close();
+                fsEn.Close();
                 fsTr.Close();
                 fsOri.Close();
             }

@@ -72,7 +72,7 @@ namespace WeldeRia.Searcher
             return _s3.GetPage();
         }
 
-        public WSentence[] FineSem(SIndexer sindex, string str)
+        public WSentence[] FindSem(SIndexer sindex, string str)
         {
             RIndexer rindex = sindex.NewRIndex(_filename+ ".sen");
             return _s3.FindSem(_filename,rindex,str);

@@ -32,17 +32,17 @@ namespace WeldeRia.store {
         }
 
         public void Add(byte[] data) {
-            int gBuf = 0;
+            int gEnd = 0;
             int gLen = 0;
             int gWLen = 0;
             // Strict less-than means the ring never fills completely; data that would not fit is
             // dropped silently, with no partial write and no error.
             if(_len + data.Length < _size) {          
-                gBuf = _front + data.Length;
+                gEnd = _front + data.Length;
                 gWLen = data.Length;
                 // Wrap example: with _size 10, _front 8 and 5 bytes, 2 bytes go to slots 8..9 and
                 // 3 bytes go to slots 0..2.
-                if(gBuf > _size) {
+                if(gEnd > _size) {
                     gWLen = _size - _front ;
                     gLen = data.Length - gWLen ;
                 } 
@@ -61,7 +61,7 @@ namespace WeldeRia.store {
         }
 
         public byte[] Take(int cnt) {
-            int gBuf = 0;
+            int gEnd = 0;
             int gLen = 0;
             int gWLen = 0;
             byte[] gRet;
@@ -71,9 +71,9 @@ namespace WeldeRia.store {
 
 
             
-            gBuf = _head + cnt;
+            gEnd = _head + cnt;
             gWLen = cnt;
-            if(gBuf > _size) {
+            if(gEnd > _size) {
                 gWLen = _size - _head ;
                 gLen = cnt - gWLen ;
             }  

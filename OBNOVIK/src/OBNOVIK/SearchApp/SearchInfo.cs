@@ -29,8 +29,8 @@ namespace OBNOVIK.SearchApp
         public Int32 m_block;
 
         public ResultSearch m_SearchReport;
-        public String [] m_result1;
-        public String [] m_result2;
+        public String [] m_sentence;
+        public String [] m_translation;
 
         private Selralix m_TlkSearch;
         private Selralix m_ScrSearch;
@@ -45,8 +45,8 @@ namespace OBNOVIK.SearchApp
             m_block = 0;
             m_TlkSearch = null;
             m_ScrSearch = null;
-            m_result1 = null;
-            m_result2 = null;
+            m_sentence = null;
+            m_translation = null;
             m_Replay = false;
 
          

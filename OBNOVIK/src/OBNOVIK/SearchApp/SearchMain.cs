@@ -141,10 +141,10 @@ namespace OBNOVIK.SearchApp
 
             SDATA sd = search.GetSDATA();
             info.m_len = sd.GetLen();
-            info.m_result1 = new String[info.m_len];
-            Array.Copy(sd.GetSentens(), info.m_result1, info.m_len);
-            info.m_result2 = new String[sd._tlen];
-            Array.Copy(sd.GetTranslation(), info.m_result2, sd._tlen);
+            info.m_sentence = new String[info.m_len];
+            Array.Copy(sd.GetSentens(), info.m_sentence, info.m_len);
+            info.m_translation = new String[sd._tlen];
+            Array.Copy(sd.GetTranslation(), info.m_translation, sd._tlen);
 
             // 같은 자료 파일을 다시 열 수 있도록 작업이 끝나면 닫습니다.
             search.Close();
@@ -163,18 +163,18 @@ namespace OBNOVIK.SearchApp
             if (info.m_type == 1)
             {
                 m_ResultSearch.SetViewType(2);
-                m_ResultSearch.InsertTextView(info.m_result1, info.m_keyword);
+                m_ResultSearch.InsertTextView(info.m_sentence, info.m_keyword);
             }
             else
             {
                 m_ResultSearch.SetViewType(1);
                 // kind 0 은 둘 다(Both), 1 은 영어(English), 2 는 한글(Korean) 입니다.
                 if (info.m_kind == 1)
-                    m_ResultSearch.InsertTextView(info.m_result1, info.m_keyword);
+                    m_ResultSearch.InsertTextView(info.m_sentence, info.m_keyword);
                 else if (info.m_kind == 2)
-                    m_ResultSearch.InsertTextView(info.m_result2, info.m_keyword);
+                    m_ResultSearch.InsertTextView(info.m_translation, info.m_keyword);
                 else
-                    m_ResultSearch.InsertTextView(info.m_result1, info.m_result2, info.m_keyword);
+                    m_ResultSearch.InsertTextView(info.m_sentence, info.m_translation, info.m_keyword);
             }
             m_BlockOn = (info.m_type == 1 && !kor);
 

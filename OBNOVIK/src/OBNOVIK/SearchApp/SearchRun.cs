@@ -28,9 +28,9 @@ namespace OBNOVIK.SearchApp
         /// <summary>
         /// Must be called before any other member, since they all use m_searcher.
         /// </summary>
-        public void InitSearcher(ref BoardPage ctrlpage,  ref View ctrlview, ref ProgressBar progess, ref System.Windows.Forms.Label label,ref ObnoVik app)
+        public void InitSearcher(ref BoardPage ctrlpage,  ref View ctrlview, ref ProgressBar progress, ref System.Windows.Forms.Label label,ref ObnoVik app)
         {
-            m_searcher = new SearchMain(ref ctrlpage, ref ctrlview, ref progess,ref label, ref app);
+            m_searcher = new SearchMain(ref ctrlpage, ref ctrlview, ref progress,ref label, ref app);
       
         }
 
