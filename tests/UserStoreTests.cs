@@ -56,7 +56,7 @@ public class UserStoreTests
         Assert.True(users.Login(User("kim", "pw1")));
 
         Assert.False(users.Add(User("../kim", "pw1")));
-        Assert.False(File.Exists(Path.Combine(users.getFilename(), "data", "kim")));
+        Assert.False(File.Exists(Path.Combine(users.getPath(), "data", "kim")));
         Assert.False(users.Login(User("../user/kim", "pw1")));
     }
 

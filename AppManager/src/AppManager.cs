@@ -29,7 +29,7 @@ namespace AppManager
 			{
 				_oUserOper = new CUserOperation();
 			}
-			_oUserOper.SetFilename(_sPath);
+			_oUserOper.SetPath(_sPath);
 			return _oUserOper;
 		}
 

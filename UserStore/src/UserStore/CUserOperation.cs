@@ -19,17 +19,17 @@ namespace UserStore {
 	}
 
 	public class CUserOperation : UserOperI {
-		private string _sFilename = "";
+		private string _sPath = "";
 		private bool _bLogin = false;
 		private string _sEncPasswd = "PLACEHOLDER_PASSWORD_SALT";
 		private CUserInfo _userInfo;
 
-		public void SetFilename(string sFilename) {
-			this._sFilename = sFilename;
+		public void SetPath(string sPath) {
+			this._sPath = sPath;
 		}
 
-		public string getFilename() {
-			return(_sFilename);
+		public string getPath() {
+			return(_sPath);
 		}
 
 		private string EncPasswd(string sPasswd) {
@@ -73,7 +73,7 @@ namespace UserStore {
 		}
 
 		override public string GetIdList() {
-			string sName = _sFilename;
+			string sName = _sPath;
 			sName += @"\data\user\list.info";
 			if (System.IO.File.Exists(sName) == false) {
 				return("");
@@ -96,7 +96,7 @@ namespace UserStore {
 		override public bool Add(CUserData oData) {
 			CUserInfo oMyData = (CUserInfo)oData;
 
-			string sName = _sFilename;
+			string sName = _sPath;
 			sName += @"\data";
 			if (System.IO.Directory.Exists(sName) == false) {
 				System.IO.Directory.CreateDirectory(sName);
@@ -131,7 +131,7 @@ namespace UserStore {
 		}
 
 		public CUserData GetInfo(string sId) {
-			string sName = this._sFilename + @"\data\user\" + sId;
+			string sName = this._sPath + @"\data\user\" + sId;
 			if (this.IsFileId(sId) == false || System.IO.File.Exists(sName) == false) {
 				return(null);
 			}

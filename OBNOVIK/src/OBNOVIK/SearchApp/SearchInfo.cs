@@ -72,11 +72,11 @@ namespace OBNOVIK.SearchApp
 
         public Selralix GetTalk()
         {
-            String ss = getRootScriptPath();
+            String path = getRootScriptPath();
 
             // The reader is created once and reused until CloseTalk clears it.
             if (m_TlkSearch == null)
-                m_TlkSearch = new Selralix(ss + TALKFILE);
+                m_TlkSearch = new Selralix(path + TALKFILE);
 
             return m_TlkSearch;
         }
@@ -90,10 +90,10 @@ namespace OBNOVIK.SearchApp
         }
         public Selralix GetScript()
         {
-            String ss = getRootScriptPath();
+            String path = getRootScriptPath();
 
             if (m_ScrSearch == null)
-                m_ScrSearch = new Selralix(ss + SCRIPTFILE);
+                m_ScrSearch = new Selralix(path + SCRIPTFILE);
 
             return m_ScrSearch;
         }
@@ -117,11 +117,11 @@ namespace OBNOVIK.SearchApp
 
         public void InitTalk()
         {
-            string ss = getRootScriptPath();
+            string path = getRootScriptPath();
            
             // Closing first keeps at most one open talk reader.
             CloseTalk();
-            this.m_TlkSearch = new Selralix(ss + TALKFILE);
+            this.m_TlkSearch = new Selralix(path + TALKFILE);
         }
 
         public void CloseSearch()
@@ -132,10 +132,10 @@ namespace OBNOVIK.SearchApp
 
         public void InitScript()
         {
-            string ss = getRootScriptPath();
+            string path = getRootScriptPath();
 
             CloseScript();      
-            this.m_ScrSearch = new Selralix(ss + SCRIPTFILE);
+            this.m_ScrSearch = new Selralix(path + SCRIPTFILE);
         }
 
         /// <summary>
@@ -154,13 +154,13 @@ namespace OBNOVIK.SearchApp
 
         public string getRootScriptPath()
         {
-            string ss = m_ObnoVik.GetPath();
+            string path = m_ObnoVik.GetPath();
             // An empty app path gives the relative path "data\sdData\"; otherwise a separator is
             // added, so "C:\App" becomes "C:\App\data\sdData\".
-            if (ss.Length > 0)
-                ss += "\\";
-            ss += "data\\sdData\\";
-            return ss;
+            if (path.Length > 0)
+                path += "\\";
+            path += "data\\sdData\\";
+            return path;
         }
     }
 }

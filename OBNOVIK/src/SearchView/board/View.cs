@@ -496,14 +496,14 @@ namespace SearchView.board
         {
             CUserInfo userInfo = _UserOper.GetUserInfo();
 
-            string filePath = _UserOper.getFilename();
+            string path = _UserOper.getPath();
 
          Selralix Dic = new Selralix();
          string userId = userInfo.sId;
 
             // Each user has one dictionary file, <path>\data\private\<id>.dic. The text added is
             // the one stored by the last right-click.
-            Dic.MyAdd(filePath + "\\data\\private\\"  + userId + ".dic" , m_selString);
+            Dic.MyAdd(path + "\\data\\private\\"  + userId + ".dic" , m_selString);
            Dic.MyClose();
         }
 
