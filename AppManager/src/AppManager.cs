@@ -24,7 +24,7 @@ namespace AppManager
 
 		public CUserOperation GetUserOper()
 		{
-			// The filename follows the latest SetPath.
+			// The store's path follows the latest SetPath.
 			if(null == _oUserOper)
 			{
 				_oUserOper = new CUserOperation();
